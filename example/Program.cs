@@ -1,4 +1,5 @@
 // Plays the host of the Unity engine stand-in: builds the scenes, and turns commands into input.
+using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -9,8 +10,8 @@ public static class Program
     public static void Main()
     {
         Start();
-        for (var command = ""; command != null && !Application.quitting; command = System.Console.ReadLine())
-            System.Console.WriteLine(Run(command));
+        for (var command = ""; command != null && !Application.quitting; command = Console.ReadLine())
+            Console.WriteLine(Run(command));
     }
 
     public static void Start()
@@ -40,15 +41,15 @@ public static class Program
         return body;
     }
 
-    // Runs a command and a frame; returns the active objects with their text or position.
+    // Runs a command, then a frame; returns the scene.
     public static string Run(string command)
     {
         var words = command.Split(' ');
         if (words[0] == "wait")
-            for (var frame = 1; frame < System.Math.Round(float.Parse(words[1]) * 60); frame++) Engine.Frame();
+            for (var frame = 1; frame < Math.Round(float.Parse(words[1]) * 60); frame++) Engine.Frame();
         else if (words[0] == "touch")
             Input.touches = [new(TouchPhase.Began, new(float.Parse(words[1]), 0))];
-        else if (System.Enum.TryParse(words[0], out KeyCode key))
+        else if (Enum.TryParse(words[0], out KeyCode key))
             Input.key = key;
         else if (words[0].Split('.') is [var type, var method])
         {

@@ -1,12 +1,9 @@
 // A plain stand-in for the Unity engine's scene loading, at the next frame's start, and UI text.
-using System;
-using System.Collections.Generic;
-
 namespace UnityEngine.SceneManagement
 {
     public static class SceneManager
     {
-        public static Dictionary<string, Action> scenes = new();
+        public static System.Collections.Generic.Dictionary<string, System.Action> scenes = new();
         internal static string pending;
         public static void LoadScene(string name) => pending = name;
     }

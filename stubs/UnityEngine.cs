@@ -91,10 +91,7 @@ public record struct Vector2(float x, float y)
     public static Vector2 operator *(Vector2 vector, float factor) => new(vector.x * factor, vector.y * factor);
 }
 
-public static class Random
-{
-    public static int Range(int min, int max) => System.Random.Shared.Next(min, max);
-}
+public static class Random { public static int Range(int min, int max) => System.Random.Shared.Next(min, max); }
 
 public class WaitForSeconds(float seconds) { public float seconds = seconds; }
 
@@ -139,15 +136,16 @@ public static class Input
 // The frame loop: the host calls Frame once a frame of 1/60 s.
 public static class Engine
 {
-    public static float frames; // of scaled time since the start
+    public static float frames; // scaled, since the start
     static List<(IEnumerator routine, float until)> waiting = new();
+    static HashSet<object> touching = new();
 
     internal static void Resume(IEnumerator routine)
     {
         if (routine.MoveNext()) waiting.Add((routine, Time.time + ((routine.Current as WaitForSeconds)?.seconds ?? 0)));
     }
 
-    // Messages are private in the scripts, so they are found by name.
+    // The scripts' messages are private: found by name.
     static void Send(Component script, string message, params object[] args) =>
         script.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.NonPublic)?.Invoke(script, args);
 
@@ -164,10 +162,13 @@ public static class Engine
         var components = GameObject.scene.SelectMany(obj => obj.components).ToList();
         foreach (var body in components.OfType<Rigidbody2D>()) body.transform.position += body.velocity * Time.timeScale / 60;
 
+        var overlaps = new HashSet<object>();
         foreach (var a in components.OfType<Collider2D>())
             foreach (var b in components.OfType<Collider2D>())
-                if (a != b && Vector3.Abs(a.transform.position - b.transform.position) * 2 - a.size - b.size is { X: < 0, Y: < 0 })
+                if (a != b && Vector3.Abs(a.transform.position - b.transform.position) * 2 - a.size - b.size is { X: < 0, Y: < 0 }
+                    && overlaps.Add((a, b)) && !touching.Contains((a, b)))
                     a.gameObject.components.ForEach(script => Send(script, "OnTriggerEnter2D", b));
+        touching = overlaps;
 
         foreach (var script in components.OfType<MonoBehaviour>())
             if (script.enabled)

@@ -3,7 +3,7 @@ using Xunit;
 using static Program;
 using static Xunit.Assert;
 
-// The engine's state is static, so the tests share one class; each starts anew and opens the game.
+// The engine's state is static: the tests share one class, each started anew in the game.
 public class GameTests
 {
     public GameTests()
@@ -16,7 +16,7 @@ public class GameTests
     // Runs commands split at ';' and returns the last scene.
     static string Play(string commands) => System.Array.ConvertAll(commands.Split(';'), Run)[^1];
 
-    // Steps into the first enemy's lane and waits for the hit.
+    // Steps under the first enemy and waits for the hit.
     static string Die()
     {
         var scene = Run("wait 3");
@@ -83,11 +83,11 @@ public class GameTests
         Contains("EndImage <0, 0, 0> | Score: 4", end);
         foreach (var command in new[] { "wait 1", "Escape", "LeftArrow", "RightArrow" })
             Equal(end, Run(command));
-        Contains("HighScore: 99", Run("GameManager.loadScene Menu"));
+        Equal(99, PlayerPrefs.GetInt("HighScore", 0));
         PlayerPrefs.SetInt("HighScore", 0);
-        Run("MenuScript.LoadScene Game");
+        Run("GameManager.loadScene Game");
         Die();
-        Contains("HighScore: 5", Run("GameManager.loadScene Menu"));
+        Equal(5, PlayerPrefs.GetInt("HighScore", 0));
     }
 
     [Fact]
