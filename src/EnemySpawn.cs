@@ -42,7 +42,7 @@ public class EnemySpawn : MonoBehaviour
         speed = Mathf.Clamp(speed + 25, initialSpeed, maxSpeed);
         yield return new WaitForSeconds(spawnTime);
 
-        GameObject enemy = (GameObject)Instantiate(EnemyPrefub, spawnPoints[Random.Range(0, spawnPoints.Length)].position, new Quaternion(0, 0, 180, 0));
+        GameObject enemy = Instantiate(EnemyPrefub, spawnPoints[Random.Range(0, spawnPoints.Length)].position, new Quaternion(0, 0, 180, 0));
         // Speed is a one-off force, so fall speed also depends on the enemy's mass and drag.
         enemy.GetComponent<Rigidbody2D>().AddForce(Vector2.down * speed);
 

@@ -19,11 +19,10 @@ public class Object
 
     public static implicit operator bool(Object obj) => obj != null;
 
-    public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+    public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
     {
-        var source = (GameObject)original;
-        var copy = new GameObject(source.name) { tag = source.tag, transform = { position = position } };
-        copy.components.AddRange(source.components.Select(component => (Component)component.MemberwiseClone()));
+        var copy = new GameObject(original.name) { tag = original.tag, transform = { position = position } };
+        copy.components.AddRange(original.components.Select(component => (Component)component.MemberwiseClone()));
         copy.components.ForEach(component => component.gameObject = copy);
         return copy;
     }
